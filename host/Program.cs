@@ -25,9 +25,9 @@ public static class Host
         Application.scenes["Game"] = () =>
         {
             var game = new GameObject("GameController", typeof(GameController), typeof(ShowAd)).GetComponent<GameController>();
-            game.youWinText = Label("YouWinText", false);
-            game.pauseText = Label("PauseText", false);
-            game.youLoseText = Label("YouLoseText", false);
+            game.youWinText = Label("YouWinText", false, "You win!");
+            game.pauseText = Label("PauseText", false, "Pause");
+            game.youLoseText = Label("YouLoseText", false, "You lose!");
             game.ReplayButton = Button("ReplayButton");
             game.MenuButton = Button("MenuButton");
             game.BackButton = Button("BackButton");
@@ -59,10 +59,11 @@ public static class Host
         };
     }
 
-    static Text Label(string name, bool enabled = true)
+    static Text Label(string name, bool enabled = true, string shows = null)
     {
         var text = new GameObject(name, typeof(Text)).GetComponent<Text>();
         text.enabled = enabled;
+        text.text = shows;
         return text;
     }
 
