@@ -25,9 +25,8 @@ public class ZombieMovement : MonoBehaviour
 	{
 
         Distance = Vector3.Distance(Player.transform.position, transform.position);
-	    // Inside attack range preAttack starts again every frame, so several attack coroutines can
-	    // overlap.
-	    if (Distance <  DistanceForAttack)
+	    // Inside attack range a new attack starts only once the last one has ended.
+	    if (move && Distance <  DistanceForAttack)
 	    {
 
             // Because preAttack is a coroutine, BroadcastMessage starts it rather than just

@@ -15,6 +15,7 @@ public class Probe : MonoBehaviour
     void Fire() => got.Add("Fire");
     void Reload() => got.Add("Reload");
     void FullHP() => got.Add("FullHP");
+    void Attack() => got.Add("Attack");
 }
 
 public class GameTests
@@ -174,6 +175,7 @@ public class GameTests
         Application.Run(3.1f);
         var zombie = Zombies()[0];
         var at = zombie.transform.position;
+        var probe = zombie.AddComponent<Probe>();
         zombie.BroadcastMessage("GetDamage");
         Application.Run(0.7f);
         Near(at, zombie.transform.position);
@@ -182,6 +184,7 @@ public class GameTests
         Application.Run(3);
         Assert.True(zombie.transform.position.magnitude < 1.5f);
         Assert.Equal("attack1", zombie.GetComponent<Animation>().playing);
+        Assert.Single(probe.got);
         zombie.BroadcastMessage("PrepareForDie");
         Assert.Single(Application.objects, o => o.name == zombie.name && !o.GetComponent<ZombieMovement>());
     }
