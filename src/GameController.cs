@@ -65,12 +65,12 @@ public class GameController : MonoBehaviour
 
     public void ShowRVideo()
     {
-        bool tmp = AdHelper.PlayUnityVideoAd();
-        Debug.Log("RewardedVideo is show:" + tmp);
+        bool adShown = AdHelper.PlayUnityVideoAd();
+        Debug.Log("RewardedVideo is show:" + adShown);
 
         // PlayUnityVideoAd returns before the ad's result arrives, so true here only means the ad
         // started.
-        if (tmp)
+        if (adShown)
         {
             // Pause toggles, so if the game is already paused this call resumes it.
             Pause();
