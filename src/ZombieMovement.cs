@@ -75,8 +75,8 @@ public class ZombieMovement : MonoBehaviour
         // The dead prefab is found by the live object's name, so each Zombie_live prefab needs a
         // Zombie_dead prefab with the same name.
         string dead = gameObject.name.Replace("(Clone)", string.Empty);
-        GameObject ragdollPref = Instantiate(Resources.Load("Prefab/Zombie_dead/" + dead), 
-            transform.position, transform.rotation) as GameObject;
+        Instantiate(Resources.Load("Prefab/Zombie_dead/" + dead), 
+            transform.position, transform.rotation);
     }
 
 

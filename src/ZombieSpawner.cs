@@ -47,8 +47,8 @@ public class ZombieSpawner : MonoBehaviour
         // the prefab names.
         string descr = "Zombie_" + (ZombieType)typeIndex;
 
-        GameObject newObject = Instantiate(Resources.Load("Prefab/Zombie_live/" + descr),
-            transform.position, Quaternion.identity) as GameObject;
+        Instantiate(Resources.Load("Prefab/Zombie_live/" + descr),
+            transform.position, Quaternion.identity);
         counter++;
         timer = 3f;
         // Raises the per-wave count that the eyes compare with the wave size.
