@@ -45,9 +45,9 @@ public class ZombieSpawner : MonoBehaviour
 
         // The enum name makes the prefab name, such as Zombie_fat, so the enum names must match
         // the prefab names.
-        string descr = "Zombie_" + (ZombieType)typeIndex;
+        string prefabName = "Zombie_" + (ZombieType)typeIndex;
 
-        Instantiate(Resources.Load("Prefab/Zombie_live/" + descr),
+        Instantiate(Resources.Load("Prefab/Zombie_live/" + prefabName),
             transform.position, Quaternion.identity);
         counter++;
         timer = 3f;
