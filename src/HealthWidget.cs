@@ -41,7 +41,7 @@ public class HealthWidget : MonoBehaviour
         shadow.enabled = false;
         animator.enabled = false;
         RectTransform rect = Live_icon.GetComponent<RectTransform>();
-        rect.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        rect.localScale = Vector3.one;
     }
 
     // Update is called once per frame

@@ -18,7 +18,7 @@ public class TPSA_AI_Eyes : MonoBehaviour
 	private float currentAngle;
 	private Vector3 direction;
 	private RaycastHit hit;
-    public static int counter = new int();
+    public static int counter = 0;
 	
 	void Update()
 	{
@@ -82,7 +82,7 @@ public class TPSA_AI_Eyes : MonoBehaviour
 	
 	void OnDrawGizmosSelected()
 	{
-		Gizmos.color = new Color(0,1f,1f,1f);
+		Gizmos.color = Color.cyan;
 		if (debugRaysEnabled && frontHits.Count() > 0)
 		{
 			foreach (RaycastHit h in frontHits)
